@@ -33,7 +33,7 @@ public class Coin : MonoBehaviour {
 	void OnCollisionEnter2D (Collision2D collision) {
 		if (collision.collider.gameObject.tag == "Bullet" || collision.collider.gameObject.tag == "ExpBullet") {
 			rb.isKinematic = false;
-			rb.gravityScale = 1f;
+			rb.gravityScale = gravityScale;
 			rb.velocity = new Vector2 (Random.Range (-maxSideVelocity, maxSideVelocity), popUpVelocity);
 			rb.angularVelocity = Random.Range (-maxAngularVelocity, maxAngularVelocity);
 			audioSource.PlayOneShot (collectClip);

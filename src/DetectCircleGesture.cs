@@ -61,8 +61,8 @@ public class DetectCircleGesture : MonoBehaviour {
 
                 if (distFromAvg <= maxDistFromAvg && distFromAvg >= minDistFromAvg && distBetweenEnds < maxDistBetweenEnds)
                 {
+                    if (!positive) positiveStart = Time.time;
                     positive = true;
-                    positiveStart = Time.time;
                     sr.color = Color.green;
                 }
                 else
@@ -83,9 +83,7 @@ public class DetectCircleGesture : MonoBehaviour {
     {
         if (positive)
         {
-            // positiveStart is never later than Time.time, so this difference is zero or negative
-            // and the check as written returns false.
-            return ((positiveStart - Time.time) > 0.7f);
+            return ((Time.time - positiveStart) > 0.7f);
         }
         return false;
     }

@@ -85,7 +85,7 @@ public class GameManager : MonoBehaviour {
 			CI.QuickSave.QuickSaveRaw.SaveString ("HighScore.txt", "0");
 		}
 		if(!CI.QuickSave.QuickSaveRaw.Exists("Coins.txt")) {
-			print ("Coins.txt does not exist");
+			CI.QuickSave.QuickSaveRaw.SaveString ("Coins.txt", "0");
 		}
         audioSource = GetComponent<AudioSource>();
         adC = GameObject.Find("AdManager").GetComponent<AdController>();
@@ -229,8 +229,6 @@ public class GameManager : MonoBehaviour {
             lastIndex = -1;
             mainMenuUI.SetActive(false);
             revolver.GetComponent<Revolver>().resetAndLoad();
-			// Reading Coins.txt and parsing it fails if the file was never written, since Start
-			// only logs its absence.
 			coins = System.Int32.Parse (CI.QuickSave.QuickSaveRaw.LoadString ("Coins.txt"));
 			coinText.text = "$" + coins;
         }

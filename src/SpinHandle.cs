@@ -31,8 +31,7 @@ public class SpinHandle : MonoBehaviour {
 
             if (t.phase == TouchPhase.Began) {
                 Vector2 screenPoint = Camera.main.WorldToScreenPoint(rt.position);
-                // Uses a fixed 300 pixel radius rather than grapDist.
-                if ((t.rawPosition - screenPoint).magnitude < 300) {
+                if ((t.rawPosition - screenPoint).magnitude < grapDist) {
                     holdTouch = t;
                     held = true;
                     // While held, the handle is moved directly and the revolver body is left to
