@@ -49,21 +49,23 @@ public static class Commands
         }
     }
 
+    static Vector2 lastScreen;
+
     /// <summary>
-    /// One touch: it begins at the first point and moves to each next one over 6 frames, the last
-    /// of which ends it; a tap ends in the frame after it began.
+    /// One touch: it begins at the first point, moves to each next one over 6 frames and ends,
+    /// without moving, in the frame after; a tap ends in the frame after it began.
     /// </summary>
     static void Swipe(float[] n)
     {
         Vector2 from = new Vector2(n[0], n[1]);
         Frame(from, TouchPhase.Began);
-        if (n.Length < 4) Frame(from, TouchPhase.Ended);
         for (int i = 2; i + 1 < n.Length; i += 2)
         {
             Vector2 to = new Vector2(n[i], n[i + 1]);
-            for (int f = 1; f <= 6; f++) Frame(Vector2.Lerp(from, to, f / 6f), i + 3 >= n.Length && f == 6 ? TouchPhase.Ended : TouchPhase.Moved);
+            for (int f = 1; f <= 6; f++) Frame(Vector2.Lerp(from, to, f / 6f), TouchPhase.Moved);
             from = to;
         }
+        Frame(from, TouchPhase.Ended);
     }
 
     static void Frame(Vector2? point, TouchPhase phase)
@@ -72,7 +74,9 @@ public static class Commands
         if (point != null)
         {
             Vector2 screen = Camera.main.WorldToScreenPoint(point.Value);
-            Input.touches = new[] { new Touch { phase = phase, position = screen, rawPosition = screen } };
+            Vector2 delta = phase == TouchPhase.Began ? Vector2.zero : screen - lastScreen;
+            Input.touches = new[] { new Touch { phase = phase, position = screen, rawPosition = screen, deltaPosition = delta } };
+            lastScreen = screen;
         }
         Engine.Frame();
         Input.touches = new Touch[0];

@@ -8,8 +8,7 @@ using UnityEngine.UI;
 public class GameManager : MonoBehaviour {
     public bool startInPlay = true;
 	/// <summary>
-	/// Used as a modulus when showing ads, so a value of zero causes a division by zero at game
-	/// over.
+	/// Used as a modulus when showing ads; a value of zero shows no ads.
 	/// </summary>
 	public int gamesBetweenAds = 0;
 
@@ -169,7 +168,7 @@ public class GameManager : MonoBehaviour {
 				CI.QuickSave.QuickSaveRaw.SaveString ("Coins.txt", "" + coin_amt);
                 play(false);
                 //ads
-				if ((gamesPlayed - 1) % gamesBetweenAds == 0) {
+				if (gamesBetweenAds > 0 && (gamesPlayed - 1) % gamesBetweenAds == 0) {
 					adC.fetchVideoAd ();
 				}
 

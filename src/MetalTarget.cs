@@ -25,19 +25,19 @@ public class MetalTarget : MonoBehaviour {
 	void Update () {
         if(target.hits != currentHits)
         {
-            if(target.hits == 2)
+            // Steps down one per frame, so a drop of several hits is handled across several
+            // frames.
+            currentHits--;
+            if(currentHits == 2)
             {
                 sr.sprite = damagedSprite1;
                 audioSource.PlayOneShot(damagedClip1);
             }
-            else if(target.hits == 1)
+            else if(currentHits == 1)
             {
                 sr.sprite = damagedSprite2;
                 audioSource.PlayOneShot(damagedClip2);
             }
-            // Steps down one per frame, so a drop of several hits is handled across several
-            // frames.
-            currentHits--;
         }
 	}
 }

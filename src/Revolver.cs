@@ -310,11 +310,9 @@ public class Revolver : MonoBehaviour
 
                             
                         }
-
-                        touchType = "none";
                     }
-                    
 
+                    touchType = "none";
                 }
             }
         }
@@ -528,7 +526,7 @@ public class Revolver : MonoBehaviour
         {
             if(bullets[i].loaded)
             {
-                Random.InitState(i);
+                Random.InitState(i + (int)(Time.time * 1000));
                 GameObject shell = Instantiate(fallingShellPrefab);
                 // The spawned shell takes the chamber's world position and rotation.
                 shell.transform.position = cartridge.transform.GetChild(i).position;

@@ -48,5 +48,6 @@ public class RiseOnEnable : MonoBehaviour
     void setAtLower()
     {
         rt.anchoredPosition = new Vector2(startPos.x, lowerY);
+        rt.transform.rotation = Quaternion.Euler(0, 0, lowerRot);
     }
 }

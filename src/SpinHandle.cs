@@ -52,11 +52,11 @@ public class SpinHandle : MonoBehaviour {
             if (holdTouch.phase == TouchPhase.Moved) {
                 // A posLerp of 20 is above 1, so Lerp clamps it and snaps straight to the finger.
                 rb.position = Vector2.Lerp(rb.position, holdTouch.position, posLerp);
-                lastPos = holdTouch.position;
+                lastPos = holdTouch.position - holdTouch.deltaPosition;
             }
-            else if (holdTouch.phase == TouchPhase.Ended) {
+            else if (holdTouch.phase == TouchPhase.Ended || holdTouch.phase == TouchPhase.Canceled) {
                 held = false;
-                // Release velocity is the last frame's touch delta scaled by forceMult, e.g. delta
+                // Release velocity is the last move's touch delta scaled by forceMult, e.g. delta
                 // (10,0) with 2 gives (20,0).
                 rb.velocity = (holdTouch.position - lastPos) * forceMult;
                 rb.isKinematic = false;

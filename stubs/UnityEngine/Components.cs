@@ -21,7 +21,7 @@ namespace UnityEngine
     {
         public int fingerId;
         public TouchPhase phase;
-        public Vector2 position, rawPosition;
+        public Vector2 position, rawPosition, deltaPosition;
     }
 
     public static class Input

@@ -81,6 +81,17 @@ public class JobTests
         Assert.Contains("sound: bulletIn", p.log.ToString().Split("shellsFalling")[1]);
         p.Do("swipe 0 -6 1 -6");
         Assert.False(gun.isCartridgeOut());
+        p.Do("swipe 0 -6 -1 -6", "swipe 0 -6 0 -6.5 0 -7 0 -7", "tap 0 -6");
+        Assert.Equal(1, gun.bulletsLoaded());
+
+        gun.explosiveBulletChance = 50;
+        Func<string> reload = () =>
+        {
+            p.Do("swipe 0 -6 1 -6", "swipe 0 -6 -1 -6", "swipe 0 -6 0 -7", "tap 0 -6", "tap 0 -6", "tap 0 -6", "tap 0 -6", "tap 0 -6", "tap 0 -6");
+            return p.log.ToString().Split("shellsFalling").Last();
+        };
+        reload();
+        Assert.NotEqual(reload(), reload());
         p.Clean();
     }
 
@@ -333,6 +344,10 @@ public class JobTests
             p.Do("wait 0.1", "press MenuButton");
             Assert.Equal(game / 2, p.log.ToString().Split("ad: video").Length - 1);
         }
+        Play.Get<GameManager>("GameManager").gamesBetweenAds = 0;
+        p.Round().gameTime = 0;
+        Assert.Contains("FinalScore: 0", p.Do("wait 0.1", "show"));
+        Assert.Equal(2, p.log.ToString().Split("ad: video").Length - 1);
         p.Clean();
     }
 
