@@ -163,9 +163,8 @@ public class GameManager : MonoBehaviour {
 
             if (gameTime <= 0f)
             {
-				int coin_amt = coins;
 				// Coins are saved before play(false) so the saved total includes this round.
-				CI.QuickSave.QuickSaveRaw.SaveString ("Coins.txt", "" + coin_amt);
+				CI.QuickSave.QuickSaveRaw.SaveString ("Coins.txt", "" + coins);
                 play(false);
                 //ads
 				if (gamesBetweenAds > 0 && (gamesPlayed - 1) % gamesBetweenAds == 0) {
@@ -239,7 +238,7 @@ public class GameManager : MonoBehaviour {
             totalTimeText.text = "" + (int)(Time.time - gameStartTime);
             // Dividing by at least 1 avoids dividing by zero when no shot was fired; 3 hits and 1
             // miss give 75%.
-            float accuracy = ((float)hits / (float)Mathf.Max(hits + misses, 1));
+            float accuracy = ((float)hits / Mathf.Max(hits + misses, 1));
             print("hits: " + hits + "  misses: " + misses + "  accuracy: " + accuracy);
             accuracyText.text = "" + (int)(accuracy * 100f) + "%";
             int curHS = System.Int32.Parse(CI.QuickSave.QuickSaveRaw.LoadString("HighScore.txt"));
