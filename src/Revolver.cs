@@ -219,10 +219,8 @@ public class Revolver : MonoBehaviour
                     if(Time.time - touchTime <= 0.2f)
                     {
                         //check if tap
-                        Vector2 touchPos2 = new Vector2(touchWorldPos.x, touchWorldPos.y);
-
                         //Aim Zone Interactions
-                        if (aimZone.GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos2))
+                        if (aimZone.GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchWorldPos))
                         {
                             // Any tap on the aim zone uncocks the hammer below, even when no shot
                             // is fired.
