@@ -371,10 +371,10 @@ public class GameManager : MonoBehaviour {
     }
 
 	private void updateLerps() {
-		RectTransform timer = timerText.gameObject.GetComponent<RectTransform> ();
-		RectTransform score = scoreText.gameObject.GetComponent<RectTransform> ();
-		timer.localScale = new Vector3 (1f, Mathf.Lerp (timer.localScale.y, timerScaleY, numberUnstretchLerp), 1f);
-		score.localScale = new Vector3 (1f, Mathf.Lerp (score.localScale.y, scoreScaleY, numberUnstretchLerp), 1f);
+		RectTransform timerRect = timerText.gameObject.GetComponent<RectTransform> ();
+		RectTransform scoreRect = scoreText.gameObject.GetComponent<RectTransform> ();
+		timerRect.localScale = new Vector3 (1f, Mathf.Lerp (timerRect.localScale.y, timerScaleY, numberUnstretchLerp), 1f);
+		scoreRect.localScale = new Vector3 (1f, Mathf.Lerp (scoreRect.localScale.y, scoreScaleY, numberUnstretchLerp), 1f);
 	}
 
     /// <summary>
