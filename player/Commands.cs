@@ -70,7 +70,6 @@ public static class Commands
 
     static void Frame(Vector2? point, TouchPhase phase)
     {
-        Input.touches = new Touch[0];
         if (point != null)
         {
             Vector2 screen = Camera.main.WorldToScreenPoint(point.Value);
